@@ -132,13 +132,13 @@ namespace L3DDateiOrg
             {
                 // The watcher gives names relative to the watched folder. The leading backslash
                 // matches the form that bAddFile_Click produces with Substring.
-                lastDeleted = "\\" + e.Name;
+                lastDeleted = "\\" + e.Name.Replace(Path.DirectorySeparatorChar, '\\');
                 return;
             }
 
             // A create with no pending delete adds nothing. The pending delete is cleared either
             // way, so it pairs with at most one create.
-            if (lastDeleted != "" && !AddMoved(new Pair<string, string>(lastDeleted, "\\" + e.Name)))
+            if (lastDeleted != "" && !AddMoved(new Pair<string, string>(lastDeleted, "\\" + e.Name.Replace(Path.DirectorySeparatorChar, '\\'))))
                 System.Media.SystemSounds.Beep.Play();
             lastDeleted = "";
         }
@@ -175,7 +175,7 @@ namespace L3DDateiOrg
 
         private void watcher_Renamed(object sender, RenamedEventArgs e)
         {
-            if (!AddMoved(new Pair<string, string>("\\" + e.OldName, "\\" + e.Name)))
+            if (!AddMoved(new Pair<string, string>("\\" + e.OldName.Replace(Path.DirectorySeparatorChar, '\\'), "\\" + e.Name.Replace(Path.DirectorySeparatorChar, '\\'))))
 				System.Media.SystemSounds.Beep.Play();
         }
 
@@ -196,10 +196,10 @@ namespace L3DDateiOrg
         {
             if (!autoChanges && e.RowIndex >= 0 && e.ColumnIndex >= 0)
             {
-                if (e.RowIndex == 0)
-                    lMoved[e.RowIndex].first = (String)dataGridView1[e.RowIndex, e.ColumnIndex].Value;
+                if (e.ColumnIndex == 0)
+                    lMoved[e.RowIndex].first = (String)dataGridView1[e.ColumnIndex, e.RowIndex].Value;
                 else
-                    lMoved[e.RowIndex].second = (String)dataGridView1[e.RowIndex, e.ColumnIndex].Value;
+                    lMoved[e.RowIndex].second = (String)dataGridView1[e.ColumnIndex, e.RowIndex].Value;
                 settings.AutoExt(lMoved);
                 FillExtList();
             }
@@ -309,7 +309,7 @@ namespace L3DDateiOrg
                 openDialog.Multiselect = true;
                 openDialog.ShowDialog();
                 foreach (var item in openDialog.FileNames)
-                    AddMoved(new Pair<string, string>(item.Substring(settings.L3dPath.Length), null));
+                    AddMoved(new Pair<string, string>(item.Substring(settings.L3dPath.Length).Replace(Path.DirectorySeparatorChar, '\\'), null));
             }
         }
     }

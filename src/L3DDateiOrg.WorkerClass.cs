@@ -151,8 +151,8 @@ namespace L3DDateiOrg
                             foreach (string file in Directory.EnumerateFiles(settings.L3dPath + p.second, "*.*", SearchOption.AllDirectories))
                             {
                                 // noch nicht vorhandene files hinzufügen, falls die source gleich auskommentieren nicht hinzufügen
-                                string first = file.Replace(p.second, p.first).Substring(settings.L3dPath.Length);
-                                string second = file.Substring(settings.L3dPath.Length);
+                                string first = file.Replace(Path.DirectorySeparatorChar, '\\').Replace(p.second, p.first).Substring(settings.L3dPath.Length);
+                                string second = file.Replace(Path.DirectorySeparatorChar, '\\').Substring(settings.L3dPath.Length);
                                 // ist die source vorhanden
                                 bool isConnected = false;
                                 // If a pair already ends where this file came from, its
@@ -308,10 +308,10 @@ namespace L3DDateiOrg
                             string sProperty = sText.Substring(startIndex, endIndex - startIndex);
 
                             // L3dpath zu normalpath machen
-                            string sNew = L3dToNormFileName(sProperty, Path.GetDirectoryName(movedTo));
+                            string sNew = L3dToNormFileName(sProperty, Path.GetDirectoryName(movedTo).Replace(Path.DirectorySeparatorChar, '\\'));
 
                             // alter Pfad
-                            string sOld = L3dToNormFileName(sProperty, Path.GetDirectoryName(fileName));
+                            string sOld = L3dToNormFileName(sProperty, Path.GetDirectoryName(fileName).Replace(Path.DirectorySeparatorChar, '\\'));
 
                             // Property auf file beziehen
                             // korrektur falls Verzeichniss in Property beinhaltet
@@ -549,9 +549,9 @@ namespace L3DDateiOrg
                             string sLWay = "";
                             // wenn Pfad mit \ beginnt relativ zu Zug3D sonst relativ zu aktueller Datei
                             if (path[0] == '\\')
-                                sLWay = (fInfo.DirectoryName + path).Substring(settings.L3dPath.Length);
+                                sLWay = (fInfo.DirectoryName.Replace(Path.DirectorySeparatorChar, '\\') + path).Substring(settings.L3dPath.Length);
                             else
-                                sLWay = (fInfo.DirectoryName + "\\" + path).Substring(settings.L3dPath.Length);
+                                sLWay = (fInfo.DirectoryName.Replace(Path.DirectorySeparatorChar, '\\') + "\\" + path).Substring(settings.L3dPath.Length);
                             if (sLWay == lMoved[i].first)
                             {
                                 if (dependencies == null)
@@ -572,7 +572,7 @@ namespace L3DDateiOrg
                         {
                             // A bare name refers to a file in the same folder as the referring
                             // file.
-                            string fileName = fInfo.DirectoryName.Substring(settings.L3dPath.Length) + "\\" + path;
+                            string fileName = fInfo.DirectoryName.Replace(Path.DirectorySeparatorChar, '\\').Substring(settings.L3dPath.Length) + "\\" + path;
                             if (fileName == lMoved[i].first)
                             {
                                 if (dependencies == null)
@@ -632,6 +632,7 @@ namespace L3DDateiOrg
         /// <returns></returns>
         string PathToRelativePath(string path,string filePath)
         {
+            filePath = filePath.Replace(Path.DirectorySeparatorChar, '\\');
             // sDir keeps its trailing backslash, so it is directly comparable with sOldDir.
             string sDir = path.Substring(0, path.LastIndexOf('\\') + 1); // für letzten backslash +1
             // Folder of the containing file relative to L3dPath, with a trailing backslash. For
@@ -645,7 +646,7 @@ namespace L3DDateiOrg
             {
                 // Cuts past the parent folder prefix. For example, "\A\sub\t.bmp" in "\A\" gives
                 // "sub\t.bmp".
-                return path.Substring(sOldDir.Length + 1);
+                return path.Substring(sOldDir.Length);
             }
 
             return path;
