@@ -199,6 +199,7 @@ namespace L3DDateiOrg {
             this.tBackUp.Name = "tBackUp";
             this.tBackUp.Size = new System.Drawing.Size(205, 20);
             this.tBackUp.TabIndex = 16;
+            this.tBackUp.TextChanged += new System.EventHandler(this.tBackUp_TextChanged);
             // 
             // tLoksimPath
             // 
@@ -257,6 +258,7 @@ namespace L3DDateiOrg {
             this.button1.TabIndex = 9;
             this.button1.Text = "Durchsuchen";
             this.button1.UseVisualStyleBackColor = true;
+            this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
             // checkAsk
             // 

@@ -228,6 +228,15 @@ namespace L3DDateiOrg
             }
         }
 
+        private void button1_Click(object sender, EventArgs e)
+        {
+            var dialog = new FolderBrowserDialog();
+            dialog.Description = "Bitte wählen Sie den Sicherungs Pfad aus!";
+            // TextChanged hands the chosen folder on to settings.BackUp.
+            if (dialog.ShowDialog() == DialogResult.OK)
+                tBackUp.Text = dialog.SelectedPath;
+        }
+
         private void cExtensions_ItemCheck(object sender, ItemCheckEventArgs e)
         {
             // ItemCheck fires before the box changes, so NewValue holds the new state. List box
