@@ -23,9 +23,11 @@ namespace L3DDateiOrg {
         /// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
         /// </summary>
         private void InitializeComponent() {
+            this.components = new System.ComponentModel.Container();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.lFiles = new System.Windows.Forms.ListBox();
             this.bAction = new System.Windows.Forms.Button();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 
             // progressBar1
@@ -60,6 +62,11 @@ namespace L3DDateiOrg {
             this.bAction.UseVisualStyleBackColor = true;
             this.bAction.Click += new System.EventHandler(this.bAction_Click);
             // 
+            // timer1
+            // 
+            this.timer1.Enabled = true;
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            // 
             // WorkingForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -72,6 +79,7 @@ namespace L3DDateiOrg {
             this.Name = "WorkingForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Dateien bearbeiten";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.WorkingForm_FormClosing);
             this.Shown += new System.EventHandler(this.WorkingForm_Shown);
             this.ResumeLayout(false);
 
@@ -82,5 +90,6 @@ namespace L3DDateiOrg {
         private System.Windows.Forms.ProgressBar progressBar1;
         private System.Windows.Forms.ListBox lFiles;
         private System.Windows.Forms.Button bAction;
+        private System.Windows.Forms.Timer timer1;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
@@ -19,6 +20,11 @@ namespace L3DDateiOrg
         /// Serializes the questions, which arrive from several worker threads at once.
         /// </summary>
         readonly object askLock = new object();
+
+        /// <summary>
+        /// What FileChanged reports, until timer1 moves it into the list.
+        /// </summary>
+        readonly ConcurrentQueue<string> messages = new ConcurrentQueue<string>();
 
         public WorkingForm(List<Pair<string, string>> list, Settings settings, bool dependencies = false)
         {
@@ -66,8 +72,21 @@ namespace L3DDateiOrg
 
         void worker_FileChanged(string fileName, Exception error)
         {
-            string text = error == null ? "Geändert: " + fileName : "Fehler: " + fileName + " - " + error.Message;
-            Invoke(new Action(() => lFiles.Items.Add(text)));
+            messages.Enqueue(error == null ? "Geändert: " + fileName : "Fehler: " + fileName + " - " + error.Message);
+        }
+
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            // Added in batches: one by one, thousands of files make the list the slowest part.
+            List<string> batch = new List<string>();
+            string text;
+            while (messages.TryDequeue(out text))
+                batch.Add(text);
+            if (batch.Count == 0)
+                return;
+            lFiles.BeginUpdate();
+            lFiles.Items.AddRange(batch.ToArray());
+            lFiles.EndUpdate();
         }
 
         /// <summary>
@@ -112,6 +131,17 @@ namespace L3DDateiOrg
                 dialog.AcceptButton = bYes;
                 dialog.CancelButton = bNo;
                 return dialog.ShowDialog(this) == DialogResult.Yes;
+            }
+        }
+
+        private void WorkingForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // The window's own close button acts as bAction while the work runs: the workers
+            // still report to this form until they have ended.
+            if (!finished)
+            {
+                worker.Abort();
+                e.Cancel = true;
             }
         }
 
