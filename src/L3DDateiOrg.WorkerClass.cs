@@ -511,6 +511,8 @@ namespace L3DDateiOrg
                 oldSText = sText.Clone() as string;
             // Veränderung vorgenommen
             bool bFound = false;
+            // Folder of the file in the program's notation, for the comparisons below.
+            string directoryName = fInfo.DirectoryName.Replace(Path.DirectorySeparatorChar, '\\');
 
             // Geh alle verschiebungen durch
             for (int i = 0; i < lMovedShortName.Count; i++)
@@ -549,9 +551,9 @@ namespace L3DDateiOrg
                             string sLWay = "";
                             // wenn Pfad mit \ beginnt relativ zu Zug3D sonst relativ zu aktueller Datei
                             if (path[0] == '\\')
-                                sLWay = (fInfo.DirectoryName.Replace(Path.DirectorySeparatorChar, '\\') + path).Substring(settings.L3dPath.Length);
+                                sLWay = (directoryName + path).Substring(settings.L3dPath.Length);
                             else
-                                sLWay = (fInfo.DirectoryName.Replace(Path.DirectorySeparatorChar, '\\') + "\\" + path).Substring(settings.L3dPath.Length);
+                                sLWay = (directoryName + "\\" + path).Substring(settings.L3dPath.Length);
                             if (sLWay == lMoved[i].first)
                             {
                                 if (dependencies == null)
@@ -572,7 +574,7 @@ namespace L3DDateiOrg
                         {
                             // A bare name refers to a file in the same folder as the referring
                             // file.
-                            string fileName = fInfo.DirectoryName.Replace(Path.DirectorySeparatorChar, '\\').Substring(settings.L3dPath.Length) + "\\" + path;
+                            string fileName = directoryName.Substring(settings.L3dPath.Length) + "\\" + path;
                             if (fileName == lMoved[i].first)
                             {
                                 if (dependencies == null)
