@@ -317,7 +317,8 @@ namespace L3DDateiOrg
                             // korrektur falls Verzeichniss in Property beinhaltet
                             // ist, wird bei L3D so gehandhabt
                             // achtung Sonderfall
-                            if (!File.Exists(settings.L3dPath + sOld))
+                            bool bOldExists = File.Exists(settings.L3dPath + sOld);
+                            if (!bOldExists)
                             {
                                 sNew = null;
                                 foreach(var pathPair in lMoved)
@@ -331,8 +332,9 @@ namespace L3DDateiOrg
                             }
                             if (sNew != null && sNew != sOld)
                             {
-                                // zu ersetzendes file in das richtieg Format bringen
-                                string newPath = L3dRelativePathToFileRelativePath(sNew, movedTo);
+                                // zu ersetzendes file in das richtieg Format bringen; a file left in
+                                // the old folder keeps being referred to there
+                                string newPath = L3dRelativePathToFileRelativePath(bOldExists ? sOld : sNew, movedTo);
                                 sRight.Append(newPath);
                                 sRight.Append(sText.Substring(endIndex));
                                 sText = sRight.ToString();
@@ -382,8 +384,8 @@ namespace L3DDateiOrg
                 zug3dRootPath = parentFile.Substring(0, index);
 
             // Values inside the parent's folder become relative. For example, "\A\b.bmp" with
-            // parent "\A\x.l3dobj" becomes "b.bmp".
-            if (fileName.StartsWith(zug3dRootPath))
+            // parent "\A\x.l3dobj" becomes "b.bmp"; "\AB\b.bmp" stays as it is.
+            if (fileName.StartsWith(zug3dRootPath + "\\"))
                 return fileName.Substring(zug3dRootPath.Length + 1);
             else
                 return fileName;
@@ -551,7 +553,7 @@ namespace L3DDateiOrg
                             string sLWay = "";
                             // wenn Pfad mit \ beginnt relativ zu Zug3D sonst relativ zu aktueller Datei
                             if (path[0] == '\\')
-                                sLWay = (directoryName + path).Substring(settings.L3dPath.Length);
+                                sLWay = path;
                             else
                                 sLWay = (directoryName + "\\" + path).Substring(settings.L3dPath.Length);
                             if (sLWay == lMoved[i].first)

@@ -12,13 +12,13 @@ namespace L3DDateiOrg.Tests
         const string strecke = "<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?>\r\n<Strecke Name=\"Bahnhof \u00e4\"><Obj File=\"\\Objekte\\Alt\\haus.l3dobj\"/></Strecke>";
         const string gruppe = "<Gruppe><Obj File=\"Alt\\haus.l3dobj\"/></Gruppe>";
         const string nachbar = "<Gruppe><Obj File=\"haus.l3dobj\"/></Gruppe>";
-        const string objekt = "<Obj TextureFile=\"haus.bmp\"/>";
+        const string objekt = "<Obj TextureFile=\"haus.bmp\" Texture=\"dach.bmp\"/>";
         static readonly byte[] bom = { 0xEF, 0xBB, 0xBF };
 
         /// <summary>
-        /// haus.l3dobj moved from Objekte\Alt to Objekte\Neu, its texture to Texturen; a .l3dstr
-        /// refers to it root-relative, a .l3dgrp (UTF-8 with mark) relative, one beside its old
-        /// place by its bare name.
+        /// haus.l3dobj moved from Objekte\Alt to Objekte\Neu, its texture to Objekte\Neuland, its
+        /// other texture stays; a .l3dstr refers to it root-relative, a .l3dgrp (UTF-8 with mark)
+        /// relative, one beside its old place by its bare name.
         /// </summary>
         public WorkerClassTests()
         {
@@ -26,7 +26,8 @@ namespace L3DDateiOrg.Tests
             Write(@"Objekte\g.l3dgrp", bom.Concat(Encoding.UTF8.GetBytes(gruppe)).ToArray());
             Write(@"Objekte\Alt\nachbar.l3dgrp", Encoding.UTF8.GetBytes(nachbar));
             Write(@"Objekte\Neu\haus.l3dobj", Encoding.UTF8.GetBytes(objekt));
-            Write(@"Texturen\haus.bmp", new byte[] { 1 });
+            Write(@"Objekte\Neuland\haus.bmp", new byte[] { 1 });
+            Write(@"Objekte\Alt\dach.bmp", new byte[] { 1 });
         }
 
         Settings Settings(bool ask)
@@ -42,7 +43,7 @@ namespace L3DDateiOrg.Tests
         {
             return new List<Pair<string, string>> {
                 new Pair<string, string>(@"\Objekte\Alt\haus.l3dobj", @"\Objekte\Neu\haus.l3dobj"),
-                new Pair<string, string>(@"\Objekte\Alt\haus.bmp", @"\Texturen\haus.bmp") };
+                new Pair<string, string>(@"\Objekte\Alt\haus.bmp", @"\Objekte\Neuland\haus.bmp") };
         }
 
         [Fact]
@@ -56,8 +57,9 @@ namespace L3DDateiOrg.Tests
             Assert.Equal(latin1.GetBytes(strecke.Replace(@"\Alt\", @"\Neu\")), File.ReadAllBytes(this[@"Strecken\s.l3dstr"]));
             Assert.Equal(bom.Concat(Encoding.UTF8.GetBytes(gruppe.Replace(@"Alt\", @"Neu\"))), File.ReadAllBytes(this[@"Objekte\g.l3dgrp"]));
             Assert.Equal(nachbar.Replace("haus", @"\Objekte\Neu\haus"), File.ReadAllText(this[@"Objekte\Alt\nachbar.l3dgrp"]));
-            // The moved object's own relative reference follows its texture.
-            Assert.Equal(objekt.Replace("haus.bmp", @"\Texturen\haus.bmp"), File.ReadAllText(this[@"Objekte\Neu\haus.l3dobj"]));
+            // The moved object's own relative references follow its moved texture and keep the one
+            // left in its old folder.
+            Assert.Equal(objekt.Replace("haus.bmp", @"\Objekte\Neuland\haus.bmp").Replace("dach.bmp", @"\Objekte\Alt\dach.bmp"), File.ReadAllText(this[@"Objekte\Neu\haus.l3dobj"]));
             Assert.Equal(strBefore, File.ReadAllBytes(Path.Combine(Root + "bak", "Strecken", "s.l3dstr")));
             Assert.Equal(grpBefore, File.ReadAllBytes(Path.Combine(Root + "bak", "Objekte", "g.l3dgrp")));
         }
