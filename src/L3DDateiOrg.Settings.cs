@@ -179,13 +179,13 @@ namespace L3DDateiOrg
 
             foreach (Pair<string,string> p in list)
             {
-                // GetExtension keeps the dot and the case, so ".BMP" does not match ".bmp" in the
-                // table.
+                // GetExtension keeps the dot and the case; the case is ignored, so ".BMP" matches
+                // ".bmp" in the table.
                 string ext = Path.GetExtension(p.first);
 
                 foreach (Pair<string, List<string>> pl in autoExtList)
                 {
-                    if (pl.first == ext)
+                    if (pl.first.Equals(ext, StringComparison.OrdinalIgnoreCase))
                     {
                         foreach (string s in pl.second)
                         {
@@ -243,11 +243,12 @@ namespace L3DDateiOrg
             get { return l3dPath; }
             set 
             {
-                l3dPath = value;
                 // Strip every trailing backslash, because later code appends relative paths that
-                // start with "\". For example, "C:\L3D\\" becomes "C:\L3D".
-                while (l3dPath.EndsWith("\\"))
-                    l3dPath = l3dPath.Remove(l3dPath.Length - 1); 
+                // start with "\". For example, "C:\L3D\\" becomes "C:\L3D". A null value throws
+                // here, before it is stored.
+                while (value.EndsWith("\\"))
+                    value = value.Remove(value.Length - 1); 
+                l3dPath = value;
             }
         }
 
