@@ -61,7 +61,7 @@ namespace L3DDateiOrg.Tests
         {
             Write(@"Objekte\Alt\haus.l3dobj", new byte[] { 1 });
             Write(@"Objekte\Alt\haus.bmp", new byte[] { 1 });
-            Write(@"Sounds\glocke.wav", new byte[] { 1 });
+            Write(@"Sounds\glocke.WAV", new byte[] { 1 });
             Directory.CreateDirectory(this[@"Objekte\Neu"]);
             Directory.CreateDirectory(this[@"Objekte\Neu2"]);
             Settings settings = new Settings(true);
@@ -83,7 +83,7 @@ namespace L3DDateiOrg.Tests
                 WaitFor(() => grid.Rows.Count == 1);
                 Mv(@"Objekte\Alt\haus.bmp", @"Objekte\Neu\haus.bmp");
                 WaitFor(() => grid.Rows.Count == 2);
-                Mv(@"Sounds\glocke.wav", @"Sounds\glocke2.wav");
+                Mv(@"Sounds\glocke.WAV", @"Sounds\glocke2.WAV");
                 WaitFor(() => grid.Rows.Count == 3);
                 // A move of an already moved file extends its row.
                 Mv(@"Objekte\Neu\haus.l3dobj", @"Objekte\Neu2\haus.l3dobj");
@@ -92,9 +92,9 @@ namespace L3DDateiOrg.Tests
                 Assert.Equal(3, grid.Rows.Count);
                 Assert.Equal(@"\Objekte\Alt\haus.l3dobj", grid[0, 0].Value);
                 Assert.Equal(@"\Objekte\Neu\haus.bmp", grid[1, 1].Value);
-                Assert.Equal(@"\Sounds\glocke2.wav", grid[1, 2].Value);
+                Assert.Equal(@"\Sounds\glocke2.WAV", grid[1, 2].Value);
                 Assert.Equal("Starten", Find<Button>(form, "bWatch").Text);
-                // .l3dobj: groups and routes; .bmp: objects among others; .wav: locos, timetables.
+                // .l3dobj: groups and routes; .bmp: objects among others; .WAV, as .wav: locos, timetables.
                 Assert.Contains("*.l3dstr", ticked());
                 Assert.Contains("*.l3dobj", ticked());
                 Assert.Contains("*.l3dfpl", ticked());
@@ -103,6 +103,10 @@ namespace L3DDateiOrg.Tests
                 grid.Rows.RemoveAt(1);
                 Assert.DoesNotContain("*.l3dobj", ticked());
                 Assert.Contains("*.l3dfpl", ticked());
+                // The user edits the Von cell of the .WAV row, now the second.
+                grid[0, 1].Value = @"\Sounds\glocke.bmp";
+                Assert.Contains("*.l3dobj", ticked());
+                Assert.DoesNotContain("*.l3dfpl", ticked());
                 form.Close();
             });
         }
