@@ -78,6 +78,7 @@ namespace L3DDateiOrg
                 watcher.Renamed -= watcher_Renamed;
                 watcher.Created -= watcher_Created;
                 watcher.Deleted -= watcher_Created;
+                watcher.Dispose();
                 watcher = null;
                 bWatch.Text = "Überwachen";
                 new WorkingForm(lMoved, settings).ShowDialog();
