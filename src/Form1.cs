@@ -218,7 +218,7 @@ namespace L3DDateiOrg
             {
                 // The first '|'-separated entry of the registry value seeds the start folder. Any
                 // failure keeps the dialog's default.
-                dialog.SelectedPath = System.IO.Path.GetDirectoryName(((String)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\SOFTWARE\Loksim-Group\Install\", "Paths", "")).Split('|')[0]);
+                dialog.SelectedPath = Path.GetDirectoryName(((String)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\SOFTWARE\Loksim-Group\Install\", "Paths", "")).Split('|')[0]);
             }
             catch (Exception) { }
             dialog.Description = "Bitte wählen Sie den Loksim3D Pfad aus!";

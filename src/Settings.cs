@@ -340,7 +340,7 @@ namespace L3DDateiOrg
                 
                 // Creates a folder under the common application data path; the file itself is
                 // still written next to the executable.
-                System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) +
+                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) +
                                      "\\selleZo\\l3dDateiOrg\\");
                 string strExeFilePath = Assembly.GetExecutingAssembly().Location;
                 string strWorkPath = Path.GetDirectoryName(strExeFilePath);

@@ -119,7 +119,7 @@ namespace L3DDateiOrg
                 {
                     CheckFiles(new DirectoryInfo(settings.L3dPath), ext.first);
                     if (ProgressChanged != null)
-                        ProgressChanged((int)((float)(++actProgress) / (float)ProgressMax * 100));
+                        ProgressChanged((int)((float)++actProgress / ProgressMax * 100));
                 }
             }
             return this.dependencies;
@@ -235,7 +235,7 @@ namespace L3DDateiOrg
                 {
                     CheckFiles(new DirectoryInfo(settings.L3dPath), ext.first);
                     if (ProgressChanged != null)
-                        ProgressChanged((int)((float)(++actProgress) / (float)ProgressMax * 100));
+                        ProgressChanged((int)((float)++actProgress / ProgressMax * 100));
                 }
             }
 
@@ -508,9 +508,9 @@ namespace L3DDateiOrg
         bool ReWriteFile(ref string sText, FileInfo fInfo )
         {
             string oldSText = null;
-            // Copy kept for the confirmation callback.
+            // Text before the changes, for the confirmation callback.
             if (settings.Ask)
-                oldSText = sText.Clone() as string;
+                oldSText = sText;
             // Veränderung vorgenommen
             bool bFound = false;
             // Folder of the file in the program's notation, for the comparisons below.
@@ -545,7 +545,7 @@ namespace L3DDateiOrg
                             }
                             else
                             {
-                                AddToDependenies(lMoved[i].first, fInfo.FullName);
+                                AddToDependencies(lMoved[i].first, fInfo.FullName);
                             }
                         }
                         else if (path.Contains("\\"))
@@ -568,7 +568,7 @@ namespace L3DDateiOrg
                                 }
                                 else
                                 {
-                                    AddToDependenies(lMoved[i].first, fInfo.FullName);
+                                    AddToDependencies(lMoved[i].first, fInfo.FullName);
                                 }
                             }
                         }
@@ -589,7 +589,7 @@ namespace L3DDateiOrg
                                 }
                                 else
                                 {
-                                    AddToDependenies(lMoved[i].first, fInfo.FullName);
+                                    AddToDependencies(lMoved[i].first, fInfo.FullName);
                                 }
                             }
                         }
@@ -611,7 +611,7 @@ namespace L3DDateiOrg
             }
         }
 
-        void AddToDependenies(string key, string value)
+        void AddToDependencies(string key, string value)
         {
             // Called from parallel workers, so dictionary updates must be serialized.
             lock (dependencies)
