@@ -190,8 +190,8 @@ namespace L3DDateiOrg
                         foreach (string s in pl.second)
                         {
                             Pair<string, bool> newP = new Pair<string,bool>(s, false);
-                            // IndexOf finds an entry whose flag is true only if Pair's Equals
-                            // compares just the first member; otherwise nothing matches.
+                            // Pair's Equals compares only the first member, so IndexOf finds
+                            // the entry whatever its flag.
                             int index = fileExtensions.IndexOf(newP);
                             if (index != -1)
                             {

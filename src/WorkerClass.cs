@@ -44,11 +44,6 @@ namespace L3DDateiOrg
         bool bContinue;
 
         /// <summary>
-        /// Liste aller Threads
-        /// </summary>
-        Thread[] threads;
-
-        /// <summary>
         /// Called only when Ask is set; null means changes are accepted without a prompt.
         /// </summary>
         AcceptChanges ChangesDel;
@@ -78,9 +73,6 @@ namespace L3DDateiOrg
             this.settings = settings;
             ChangesDel = changesDel;
             bContinue = true;
-            // This array is never used by the shown code, because the work runs through
-            // Parallel.ForEach.
-            threads = new Thread[Environment.ProcessorCount * 2];
         }
 
         /// <summary>
@@ -162,8 +154,8 @@ namespace L3DDateiOrg
                                 {
                                     if (pair.second == first)
                                     {
-                                        // Changing second inside a HashSet can break hashing if
-                                        // Pair hashes on second.
+                                        // Pair hashes on first only, so second may change
+                                        // inside the HashSet.
                                         pair.second = second;
                                         isConnected = true;
                                     }
